@@ -14,20 +14,20 @@ namespace Plugin.LogEventSinks
         }
 
         /// <summary>
-        /// The mapping is lossy: Fatal, Warning, Debug and Verbose all become Warn, and an
-        /// exception is kept only for Error events.
+        /// Error and Fatal become Error, with the exception where there is one; Information
+        /// becomes Info; Warning, Debug and Verbose become Warn, without the exception.
         /// </summary>
         public void Emit(LogEvent logEvent)
         {
             string message = logEvent.RenderMessage(_formatProvider);
 
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
             {
                 Resto.Front.Api.PluginContext.Log.Error(message, logEvent.Exception);
                 return;
             }
 
-            if (logEvent.Level == LogEventLevel.Error)
+            if (logEvent.Level >= LogEventLevel.Error)
             {
                 Resto.Front.Api.PluginContext.Log.Error(message);
                 return;
